@@ -1,0 +1,6 @@
+namespace AnalysisToolsCSharp {
+    public interface IMathFunction
+    {
+        double f(double x);
+    }
+}
