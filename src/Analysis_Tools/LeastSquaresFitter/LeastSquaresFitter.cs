@@ -17,6 +17,15 @@ namespace AnalysisToolsCSharp {
             B = new double[Length];
 		}
 
+        public void AddDataPoint(double x, double y)
+        {
+            for (int k = 0; k < Length; k++)
+            {
+                double fk = Functions[k].f(x);
+                for (int j = 0; j <= k; j++) A[k, j] += fk * Functions[j].f(x);
+                B[k] += fk * y;
+            }
+        }
         public void AddMultipleDataPoints(double[] x, double[] y)
         {
             if (x.Length != y.Length) return;

@@ -6,7 +6,7 @@ namespace AnalysisToolsCSharp {
         {
             if (a == 0) return null;
             Complex[] roots = new Complex[1];
-            roots[0] = (Complex)(b / a);
+            roots[0] = (Complex)(-b / a);
             return roots;
         }
         public static Complex[] SolveQuadratic(double a, double b, double c)
