@@ -20,7 +20,7 @@ namespace AnalysisToolsCSharp {
         }
         public static Complex[] SolveCubic(double c3, double c2, double c1, double c0)
         {
-            Complex I = new Complex(0, Math.Sqrt(3));
+            Complex iSqrt3 = new Complex(0, Math.Sqrt(3));
             if (c3 == 0) return SolveQuadratic(c2, c1, c0);
             double b = c2 / c3; double c = c1 / c3; double d = c0 / c3;
             double q = (3 * c - b * b) / 3;
@@ -33,8 +33,8 @@ namespace AnalysisToolsCSharp {
             {
                 t1 = -0.5 * r + deltaZ.r;
                 t2 = -0.5 * r - deltaZ.r;
-                A = (Complex)System.Math.Pow(Math.Abs(t1), 1.0 / 3.0);
-                B = (Complex)System.Math.Pow(Math.Abs(t2), 1.0 / 3.0);
+                A = (Complex)Math.Pow(Math.Abs(t1), 1.0 / 3.0);
+                B = (Complex)Math.Pow(Math.Abs(t2), 1.0 / 3.0);
                 if (t1 < 0) A = A * (Complex)(-1.0);
                 if (t2 < 0) B = B * (Complex)(-1.0);
             }
@@ -43,11 +43,11 @@ namespace AnalysisToolsCSharp {
                 A = Complex.Pow((Complex)(-0.5 * r) + deltaZ, 1.0 / 3.0);
                 B = Complex.Pow((Complex)(-0.5 * r) - deltaZ, 1.0 / 3.0);
             }
-            Complex bOver3 = (Complex)(-b / 3);
+            Complex minusBOver3 = (Complex)(-b / 3);
             Complex[] roots = new Complex[3];
-            roots[0] = A + B + bOver3;
-            roots[1] = 0.5 * (-(A + B) + (A - B) * I) + bOver3;
-            roots[2] = 0.5 * (-(A + B) - (A - B) * I) + bOver3;
+            roots[0] = A + B + minusBOver3;
+            roots[1] = 0.5 * (-(A + B) + (A - B) * iSqrt3) + minusBOver3;
+            roots[2] = 0.5 * (-(A + B) - (A - B) * iSqrt3) + minusBOver3;
             return roots;
         }
         public static Complex[] SolveQuartic(double q4, double q3, double q2, double q1, double q0)
@@ -75,10 +75,10 @@ namespace AnalysisToolsCSharp {
 			}
 			else
 			{
-				Complex EXTRA1 = (Complex)(0.75 * b * b - 2 * c);
-				Complex EXTRA2 = 2 * Complex.Pow(cbcRealRoot * cbcRealRoot - (Complex)(4 * e), 0.5);
-				P1 = Complex.Pow(EXTRA1 + EXTRA2, 0.5);
-				P2 = Complex.Pow(EXTRA1 - EXTRA2, 0.5);
+				Complex expr1 = (Complex)(0.75 * b * b - 2 * c);
+				Complex expr2 = 2 * Complex.Pow(cbcRealRoot * cbcRealRoot - (Complex)(4 * e), 0.5);
+				P1 = Complex.Pow(expr1 + expr2, 0.5);
+				P2 = Complex.Pow(expr1 - expr2, 0.5);
 			}
 
 			Complex[] qrts = new Complex[4];
