@@ -11,7 +11,6 @@ namespace AnalysisToolsCSharp {
         public LeastSquaresFitter(IMathFunction[] FunctionSpace)
 		{
             Length = FunctionSpace.Length;
-            Functions = new IMathFunction[Length];
             Functions = FunctionSpace;
             A = new double[Length, Length];
             B = new double[Length];
