@@ -1,7 +1,7 @@
 namespace AnalysisToolsCSharp {
     using System;
 
-    public partial class LUDSolver
+    public class LUDSolver
     {
         const double TINY = 1e-20;
         public double[] Solve(double[,] A, double[] B)

@@ -1,5 +1,5 @@
 namespace AnalysisToolsCSharp {
-    public partial class LeastSquaresFitter {
+    public class LeastSquaresFitter {
         
         int Length;
         IMathFunction[] Functions;
